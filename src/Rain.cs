@@ -1,0 +1,68 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Rain : MyDebuff {
+
+	public ParticleSystem rain;
+	public ParticleSystem clouds;
+	public Renderer sun;
+	public CanvasGroup group;
+	[Range(0, 1)]
+	public float darkAlpha;
+	public AudioSource sound;
+
+	public Color sunStart = Color.yellow;
+	public Color sunEnd = Color.clear;
+
+	public override void ActivateDebuff() {
+		StartRain();
+		StartCoroutine(DelayedMethod(StopRain, 5));
+	}
+
+	private void StopRain() {
+		active = false;
+		rain.Stop();
+		clouds.Stop();
+		StartCoroutine(FadeOut(1f));
+	}
+
+	private void StartRain() {
+		StopAllCoroutines();
+		active = true;
+		rain.Play();
+		clouds.Play();
+		sound.Play();
+		StartCoroutine(FadeIn(1f));
+	}
+
+	/// <summary>
+	/// Darkens the overlay to darkAlpha over the given time while the sun tint moves from sunStart
+	/// to sunEnd. A missing sun is skipped.
+	/// </summary>
+	IEnumerator FadeIn(float time) {
+		float startTime = time;
+		while (startTime > 0) {
+			startTime -= Time.unscaledDeltaTime;
+			group.alpha = (1 - startTime / time) * darkAlpha;
+			if(sun != null) {
+				sun.material.SetColor("_TintColor", Color.Lerp(sunStart, sunEnd, 1 - (startTime / time)));
+			}
+			yield return null;
+		}
+	}
+
+	IEnumerator FadeOut(float time) {
+		float startTime = time;
+		while (startTime > 0) {
+			startTime -= Time.unscaledDeltaTime;
+			group.alpha = (startTime / time) * darkAlpha;
+			if(sun != null) {
+				// Mirrors FadeIn, bringing the sun tint back from sunEnd to sunStart.
+				sun.material.SetColor("_TintColor", Color.Lerp(sunEnd, sunStart, 1 - (startTime / time)));
+			}
+			yield return null;
+		}
+	}
+
+}
