@@ -9,6 +9,10 @@ public class CollectibleList : MonoBehaviour {
 
 	public ItemTypePrefab typePrefab;
 
+	void Awake() {
+		Instance = this;
+	}
+
 	/// <summary>
 	/// Flags need both flag prefabs to be present, and only count in singleplayer.
 	/// </summary>

@@ -1,0 +1,6 @@
+public enum AbilityCategory
+{
+    Magnet,
+    ItemChanger,
+    CoinChanger,
+}

@@ -1,0 +1,6 @@
+public enum AbilityUpgrading
+{
+    Duration,
+    TriggerNumber,
+    Effect,
+}

@@ -1,0 +1,9 @@
+public enum ControllerAnalogs
+{
+    LEFTX,
+    LEFTY,
+    RIGHTX,
+    RIGHTY,
+    LEFTTRIGGER,
+    RIGHTTRIGGER,
+}

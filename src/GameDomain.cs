@@ -1,0 +1,6 @@
+public enum GameDomain
+{
+    Singleplayer,
+    Multiplayer,
+    Tutorial,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Base of the events raised through EventManager.
+/// </summary>
+public class GameEvent
+{
+}

@@ -1,0 +1,6 @@
+namespace Floaties.Events
+{
+    public class GameStartEvent : GameEvent
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public enum InputMethod
+{
+    CONTROLLER,
+    MOUSEKEYBOARD,
+    TOUCH,
+}

@@ -1,0 +1,8 @@
+public enum ItemColour
+{
+    Blue,
+    Green,
+    Red,
+    Yellow,
+    Rainbow,
+}

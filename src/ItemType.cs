@@ -1,0 +1,9 @@
+public enum ItemType
+{
+    Item,
+    Coin,
+    SoccerBall,
+    Debuff,
+    FlagEU,
+    FlagUK,
+}

@@ -1,0 +1,5 @@
+public enum RessurectState
+{
+    Ressurect,
+    GameOver,
+}

@@ -1,0 +1,62 @@
+using UnityEngine;
+
+public static class RumblePadMapping
+{
+  static string[] button0 = {"joystick 1 button 0", "joystick 2 button 0", "joystick 3 button 0", "joystick 4 button 0"};
+  static string[] button1 = {"joystick 1 button 1", "joystick 2 button 1", "joystick 3 button 1", "joystick 4 button 1"};
+  static string[] button2 = {"joystick 1 button 2", "joystick 2 button 2", "joystick 3 button 2", "joystick 4 button 2"};
+  static string[] button3 = {"joystick 1 button 3", "joystick 2 button 3", "joystick 3 button 3", "joystick 4 button 3"};
+  static string[] button4 = {"joystick 1 button 4", "joystick 2 button 4", "joystick 3 button 4", "joystick 4 button 4"};
+  static string[] button5 = {"joystick 1 button 5", "joystick 2 button 5", "joystick 3 button 5", "joystick 4 button 5"};
+  static string[] button6 = {"joystick 1 button 6", "joystick 2 button 6", "joystick 3 button 6", "joystick 4 button 6"};
+  static string[] button7 = {"joystick 1 button 7", "joystick 2 button 7", "joystick 3 button 7", "joystick 4 button 7"};
+  static string[] button9 = {"joystick 1 button 9", "joystick 2 button 9", "joystick 3 button 9", "joystick 4 button 9"};
+  static string[] button10 = {"joystick 1 button 10", "joystick 2 button 10", "joystick 3 button 10", "joystick 4 button 10"};
+  static string[] button11 = {"joystick 1 button 11", "joystick 2 button 11", "joystick 3 button 11", "joystick 4 button 11"};
+
+  static string[] axis_X = {"1_X axis", "2_X axis", "3_X axis", "4_X axis"};
+  static string[] axis_Y = {"1_Y axis", "2_Y axis", "3_Y axis", "4_Y axis"};
+  static string[] axis_3 = {"1_3rd axis", "2_3rd axis", "3_3rd axis", "4_3rd axis"};
+  static string[] axis_4 = {"1_4th axis", "2_4th axis", "3_4th axis", "4_4th axis"};
+  static string[] axis_5 = {"1_5th axis", "2_5th axis", "3_5th axis", "4_5th axis"};
+  static string[] axis_6 = {"1_6th axis", "2_6th axis", "3_6th axis", "4_6th axis"};
+
+  /// <summary>
+  /// Same rules as the other mappings: id is 0 to 3 and every packet field is written. The face
+  /// buttons are numbered 1 to 4 on this pad, so A is button 1 and X is button 0, and the triggers
+  /// are buttons, read as 0 or 1.
+  /// </summary>
+  public static void ReadInput(int id, out ControllerPacket packet)
+  {
+    packet.butA = (Input.GetButton(button1[id])) ? true : false;
+    packet.butB = (Input.GetButton(button2[id])) ? true : false;
+    packet.butX = (Input.GetButton(button0[id])) ? true : false;
+    packet.butY = (Input.GetButton(button3[id])) ? true : false;
+
+    packet.leftTop = (Input.GetButton(button4[id])) ? true : false;
+    packet.rightTop = (Input.GetButton(button5[id])) ? true : false;
+
+    packet.leftAsDown = (Input.GetButton(button10[id])) ? true : false;
+    packet.rightAsDown = (Input.GetButton(button11[id])) ? true : false;
+
+    packet.leftStickX = Input.GetAxis(axis_X[id]);
+    packet.leftStickY = Input.GetAxis(axis_Y[id]);
+
+    packet.rightStickX = Input.GetAxis(axis_3[id]);
+    packet.rightStickY = Input.GetAxis(axis_4[id]);
+
+    // The direction pad is the hat on axes 5 and 6; a positive axis 6 means up.
+    var hat = Input.GetAxis(axis_5[id]);
+    packet.left = (hat < 0) ? true : false;
+    packet.right = (hat > 0) ? true : false;
+
+    var vather = Input.GetAxis(axis_6[id]);
+    packet.up = (vather > 0) ? true : false;
+    packet.down = (vather < 0) ? true : false;
+
+    packet.leftTrigger = (Input.GetButton(button6[id])) ? 1 : 0;
+    packet.rightTrigger = (Input.GetButton(button7[id])) ? 1 : 0;
+
+    packet.pause = (Input.GetButton(button9[id])) ? true : false;
+  }
+}
