@@ -106,7 +106,7 @@ public class PlayTests : SceneTest
 		ui.Restart();
 		Assert.Equal((GameDomain.Singleplayer, "0"), (Config.mode, Scenes.requested));
 		DataManager.Statistics s = DataManager.Instance.statsSingleplayer;
-		Assert.Equal(new[] { 1, 11, 11, 2, 1 }, new[] { s.gamesPlayed, s.bestScore, s.averageScore, s.clonesCrashed, DataManager.Instance.statsSingleplayerDaily.gamesPlayed });
+		Assert.Equal(new[] { 1, 11, 11, 2 }, new[] { s.gamesPlayed, s.bestScore, s.averageScore, s.clonesCrashed });
 	}
 
 	[Theory]
@@ -167,7 +167,7 @@ public class PlayTests : SceneTest
 		Assert.False(item.gameObject.activeSelf);
 		Assert.Equal((ItemType.Item, ItemColour.Green, ItemColour.Red), (got[0].collectedItem, got[0].colour, got[0].playerColour));
 		DataManager data = DataManager.Instance;
-		Assert.Equal(new[] { 1, 1, 1 }, new[] { data.itemsCollectedRun, data.statsSingleplayer.itemsCollected, data.statsSingleplayerDaily.itemsCollected });
+		Assert.Equal((1, 1), (data.itemsCollectedRun, data.statsSingleplayer.itemsCollected));
 		Assert.Same(item, Spawn(prefab, 1));
 
 		Collectible coin = Spawn(Item(ItemType.Coin), 20);
