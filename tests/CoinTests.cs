@@ -1,4 +1,5 @@
 using StandIn;
+using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
@@ -21,5 +22,18 @@ public class CoinTests : SceneTest
         Assert.Equal(80, data.balance);
         Host.Run(1, 0.01f);
         Assert.Equal("80", coins.display.text);
+    }
+
+    [Fact]
+    public void TheCountTakesHalfARealSecondAlsoInSlowMotion()
+    {
+        Host.Create<DataManager>("Data", d => d.balance = 100);
+        CoinManager coins = Host.Create<CoinManager>("Coins", c => c.display = Host.Create<Text>("Balance"));
+        Time.timeScale = 0.5f;
+        coins.SubstractAmount(10);
+        Host.Run(0.4f, 0.01f);
+        Assert.NotEqual("90", coins.display.text);
+        Host.Run(0.2f, 0.01f);
+        Assert.Equal("90", coins.display.text);
     }
 }
