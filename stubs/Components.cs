@@ -43,7 +43,9 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1;
+        [SerializeField] private float volumeValue = 1;
+        /// <summary>Clamped to 0..1, as in Unity.</summary>
+        public float volume { get { return volumeValue; } set { volumeValue = Mathf.Clamp01(value); } }
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = true; }
