@@ -36,10 +36,9 @@ namespace StandIn
                     Send(mb, "Start");
                 }
             ForEachLive("Update");
-            foreach (GameObject go in objects.ToList())
-                foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
-                    foreach (Coroutine c in mb.routines.ToList())
-                        if (!c.stopped && go.activeInHierarchy && c.Ready) c.Step();
+            foreach (MonoBehaviour mb in Behaviours())
+                foreach (Coroutine c in mb.routines.ToList())
+                    if (!c.stopped && mb.gameObject.activeInHierarchy && c.Ready) c.Step();
             TriggerContacts();
             ForEachLive("LateUpdate");
             foreach (var call in invokes.Where(i => i.due <= Time.timeValue).ToList())
