@@ -21,15 +21,15 @@ public class MultiplayerMainMenus : MonoBehaviour
         switch (e.inputMethod)
         {
             case InputMethod.CONTROLLER:
-                // Swaps menus only if the other one is shown, so a hidden menu stays hidden across
-                // input changes.
+                // Shows the pad menu only if the touch menu was shown, so a hidden menu stays hidden
+                // across input changes. Touch and mouse and keyboard share the touch menu.
                 menuPads.SetActive(menuTouch.activeInHierarchy);
                 menuTouch.SetActive(false);
                 break;
 
             case InputMethod.TOUCH:
             case InputMethod.MOUSEKEYBOARD:
-                menuTouch.SetActive(menuPads.activeInHierarchy);
+                menuTouch.SetActive(menuTouch.activeInHierarchy || menuPads.activeInHierarchy);
                 menuPads.SetActive(false);
                 break;
         }

@@ -72,14 +72,14 @@ public class PadController : Singleton<PadController>
     }
     /// <summary>
     /// The id must be a valid index into the current name list. The pad counts as known if any
-    /// table value occurs anywhere in its name.
+    /// non-empty table value occurs anywhere in its name.
     /// </summary>
     public bool KnownPad(int id)
     {
         bool known = false;
         for (int i = 0; i < mPADSnameValues.Count; i++)
         {
-            if (mConnectedPadNames[id].Contains(mPADSnameValues[i]))
+            if (mPADSnameValues[i].Length > 0 && mConnectedPadNames[id].Contains(mPADSnameValues[i]))
             {
                 known = true;
                 break;
@@ -684,7 +684,7 @@ public class PadController : Singleton<PadController>
         string name = Input.GetJoystickNames()[controllerId];
         if (name.Contains("NVIDIA Corporation NVIDIA Controller")) { return "NVIDIA Controller"; }
         if (name.Contains("Controller (Wireless Gamepad F710")) { return "Logitech F710 Controller"; }
-        if (name.Contains("Logitech Cordless RumblePad")) { return "Logitech F710 Controller"; }
+        if (name.Contains("Logitech Cordless RumblePad")) { return "Logitech Cordless RumblePad"; }
         if (name.Contains("XBOX One")) { return "XBOX One Controller"; }
         if (name.Contains("X-Box pad")) { return "XBox 360 Controller"; }
         if (name.Contains("XBOX 360 For Windows")) { return "XBox 360 Controller"; }

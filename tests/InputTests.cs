@@ -132,19 +132,20 @@ public class InputTests : SceneTest
         Assert.True(pads.isDown(0, ControllerButtons.BUTA));
         Assert.True(pads.isDown(0, ControllerButtons.UP));
         Assert.Equal(stick, pads.getAnalog(0, ControllerAnalogs.LEFTX));
+        Assert.Equal(name != "USB Joystick", pads.KnownPad(0));
     }
 
     [Fact]
     public void FifthPadIsIgnoredAndNamesAndSticksFollowTheirRules()
     {
-        PadController pads = Pads("NYKO PLAYPAD PRO", "NYKO PLAYPAD", "Gamepad", "Wireless Gamepad X", "Controller (XBOX 360 For Windows)");
+        PadController pads = Pads("NYKO PLAYPAD PRO", "NYKO PLAYPAD", "Gamepad", "Wireless Gamepad X", "Controller (XBOX 360 For Windows)", "Logitech Cordless RumblePad 2");
         Hold(4, 0, true);
         Frame();
         Assert.False(pads.isPressed(ControllerButtons.BUTA) || pads.isDown(ControllerButtons.BUTA));
         Assert.False(pads.isNameConnected("XBOX 360"));
         Assert.True(pads.isNameConnected("PLAYPAD"));
-        Assert.Equal(new[] { "NYKO PLAYPAD PRO", "NYKO PLAYPAD", "Android TV Controller", "Wireless Gamepad X", "XBox 360 Controller" },
-            Enumerable.Range(0, 5).Select(pads.GetName));
+        Assert.Equal(new[] { "NYKO PLAYPAD PRO", "NYKO PLAYPAD", "Android TV Controller", "Wireless Gamepad X", "XBox 360 Controller", "Logitech Cordless RumblePad" },
+            Enumerable.Range(0, 6).Select(pads.GetName));
 
         // Sticks of all pads add up and are clamped.
         Input.SetAxis("1_X axis", 0.7f);
@@ -273,6 +274,9 @@ public class InputTests : SceneTest
         Assert.False(menus.menuPads.activeSelf);
 
         Input.touches = new Touch[0];
+        Input.SetMouseButton(0, true);
+        Frame();
+        Assert.True(menus.menuTouch.activeSelf); // mouse and keyboard keep the touch menu
         Hold(0, 0, true);
         Frame();
         Assert.Equal(InputMethod.CONTROLLER, InputVariant.variant);
