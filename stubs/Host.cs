@@ -152,6 +152,7 @@ namespace StandIn
 
         internal static void ActivationChanged(GameObject go, bool active)
         {
+            if (!active) DropContacts(c => c.gameObject == go);
             foreach (Component c in go.components.ToList())
             {
                 if (active) Activate(c);
@@ -199,7 +200,11 @@ namespace StandIn
                 c.gameObject.components.Remove(c);
                 return;
             }
-            if (go.activeInHierarchy) ActivationChanged(go, false);
+            if (go.activeInHierarchy)
+            {
+                go.activeSelfValue = false;
+                ActivationChanged(go, false);
+            }
             DestroyTree(go);
             if (go.transform.parentValue != null) go.transform.parentValue.children.Remove(go.transform);
         }
@@ -290,6 +295,12 @@ namespace StandIn
                 Touch(pair.Item2, pair.Item1);
             }
             contacts = now;
+        }
+
+        /// <summary>A collider that is turned off or goes inactive leaves its contacts, so it touches again when it is back.</summary>
+        internal static void DropContacts(Func<Collider, bool> gone)
+        {
+            contacts.RemoveWhere(p => gone(p.Item1) || gone(p.Item2));
         }
 
         private static void Touch(Collider self, Collider other)

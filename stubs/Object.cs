@@ -179,6 +179,7 @@ namespace UnityEngine
             {
                 if (enabledValue == value) return;
                 enabledValue = value;
+                if (!value && this is Collider) Host.DropContacts(c => c == this);
                 MonoBehaviour mb = this as MonoBehaviour;
                 if (mb != null && mb.awoken && gameObject.activeInHierarchy) Host.SetLive(mb, value);
             }
