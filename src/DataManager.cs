@@ -1,48 +1,91 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The player's data: coins, gifts, each character's progress and the statistics per mode.
+/// The player's data: coins, gifts, each character's progress and the statistics per mode. Each
+/// value is kept in EncryptedPlayerPrefs, so a new DataManager, after a scene load, reads what the
+/// last one stored.
 /// </summary>
 public class DataManager : Singleton<DataManager>
 {
-    public class Statistics
+    /// <summary>
+    /// Values stored under their own key.
+    /// </summary>
+    public abstract class Stored
     {
-        public int bestScore;
-        public int gamesPlayed;
-        public int averageScore;
-        public int clonesCrashed;
-        public int itemsCollected;
-        public int questsCompleted;
+        private readonly string key;
+
+        protected Stored(string key) { this.key = key; }
+
+        protected int Get(string name) { return EncryptedPlayerPrefs.GetInt(key + "." + name); }
+
+        protected void Set(string name, int value) { EncryptedPlayerPrefs.SetInt(key + "." + name, value); }
     }
 
-    public class CharacterData
+    public class Statistics : Stored
     {
-        public int exp;
-        public int level;
+        public Statistics(string key) : base(key) { }
+
+        public int bestScore { get { return Get("bestScore"); } set { Set("bestScore", value); } }
+        public int gamesPlayed { get { return Get("gamesPlayed"); } set { Set("gamesPlayed", value); } }
+        public int averageScore { get { return Get("averageScore"); } set { Set("averageScore", value); } }
+        public int clonesCrashed { get { return Get("clonesCrashed"); } set { Set("clonesCrashed", value); } }
+        public int itemsCollected { get { return Get("itemsCollected"); } set { Set("itemsCollected", value); } }
+        public int questsCompleted { get { return Get("questsCompleted"); } set { Set("questsCompleted", value); } }
+
+        public void Clear()
+        {
+            bestScore = gamesPlayed = averageScore = clonesCrashed = itemsCollected = questsCompleted = 0;
+        }
     }
 
-    public int balance;
-    public int giftsOpened;
+    public class CharacterData : Stored
+    {
+        public CharacterData(int id) : base("character" + id) { }
+
+        public int exp { get { return Get("exp"); } set { Set("exp", value); } }
+        public int level { get { return Get("level"); } set { Set("level", value); } }
+    }
+
+    public int balance
+    {
+        get { return EncryptedPlayerPrefs.GetInt("balance"); }
+        set { EncryptedPlayerPrefs.SetInt("balance", value); }
+    }
+
+    public int giftsOpened
+    {
+        get { return EncryptedPlayerPrefs.GetInt("giftsOpened"); }
+        set { EncryptedPlayerPrefs.SetInt("giftsOpened", value); }
+    }
+
     /// <summary>
     /// UTC ticks of the last gift opened; 0 before the first.
     /// </summary>
-    public long lastGiftOpened;
+    public long lastGiftOpened
+    {
+        get { return long.Parse(EncryptedPlayerPrefs.GetString("lastGiftOpened", "0")); }
+        set { EncryptedPlayerPrefs.SetString("lastGiftOpened", value.ToString()); }
+    }
+
     /// <summary>
-    /// Items collected in the current run.
+    /// Items collected in the current run; not stored.
     /// </summary>
     public int itemsCollectedRun;
 
-    public Statistics statsSingleplayer = new Statistics();
-    public Statistics statsMultiplayer = new Statistics();
+    public Statistics statsSingleplayer = new Statistics("statsSingleplayer");
+    public Statistics statsMultiplayer = new Statistics("statsMultiplayer");
+
     /// <summary>
     /// UTC ticks of the day the daily statistics belong to.
     /// </summary>
-    public long statsDay;
+    public long statsDay
+    {
+        get { return long.Parse(EncryptedPlayerPrefs.GetString("statsDay", "0")); }
+        set { EncryptedPlayerPrefs.SetString("statsDay", value.ToString()); }
+    }
 
-    private Statistics singleplayerDaily = new Statistics();
-    private Statistics multiplayerDaily = new Statistics();
-    private Dictionary<int, CharacterData> characters = new Dictionary<int, CharacterData>();
+    private Statistics singleplayerDaily = new Statistics("statsSingleplayerDaily");
+    private Statistics multiplayerDaily = new Statistics("statsMultiplayerDaily");
 
     public Statistics statsSingleplayerDaily
     {
@@ -63,8 +106,8 @@ public class DataManager : Singleton<DataManager>
         if (statsDay != today)
         {
             statsDay = today;
-            singleplayerDaily = new Statistics();
-            multiplayerDaily = new Statistics();
+            singleplayerDaily.Clear();
+            multiplayerDaily.Clear();
         }
     }
 
@@ -90,13 +133,7 @@ public class DataManager : Singleton<DataManager>
     /// </summary>
     public CharacterData getCharactersData(int id)
     {
-        CharacterData data;
-        if (!characters.TryGetValue(id, out data))
-        {
-            data = new CharacterData();
-            characters[id] = data;
-        }
-        return data;
+        return new CharacterData(id);
     }
 
     /// <summary>

@@ -22,6 +22,8 @@ public class CoinTests : SceneTest
         Assert.Equal(80, data.balance);
         Host.Run(1, 0.01f);
         Assert.Equal("80", coins.display.text);
+        Object.Destroy(data.gameObject); // a scene load: the next DataManager reads the stored balance
+        Assert.Equal(80, DataManager.Instance.balance);
     }
 
     [Fact]

@@ -140,6 +140,7 @@ public class ProgressTests : SceneTest
         Assert.Equal(0.3f, bar.slider.value, 3);
         Assert.True(bar.stars[0].GetComponent<Animator>().enabled);
         Assert.False(bar.stars[1].GetComponent<Animator>().enabled);
+        Object.Destroy(DataManager.Instance.gameObject);
         Assert.Equal((1, 30), (Swan1.level, Swan1.exp));
     }
 
@@ -219,8 +220,9 @@ public class ProgressTests : SceneTest
     [Fact]
     public void StatisticsShowWhatTheRunsSaved()
     {
-        Host.Create<DataManager>("Data");
+        DataManager data = Host.Create<DataManager>("Data");
         PlayRun(Host.Create<PlayerManager>("PM"), 2, 1, 3);
+        Object.Destroy(data.gameObject);
         Statistics s = Panel(Statistics.Span.Daily, GameDomain.Singleplayer);
         Host.Frame(0.25f);
         Assert.Equal("10 1 10 1 3 0", Shown(s));

@@ -196,6 +196,9 @@ public class RewardTests : SceneTest
         Assert.Equal((1, 260L, "Your free gift is ready!"), (reminder.id, reminder.delaySeconds, reminder.message));
         Assert.Equal("Splash", SceneManager.requested);
         Assert.Equal(new[] { "MainScene" }, SceneQueue.toBeLoaded);
+        UnityEngine.Object.Destroy(data.gameObject);
+        Assert.Equal((1, shown.label.text), (DataManager.Instance.giftsOpened, DataManager.Instance.balance.ToString()));
+        Assert.NotEqual(0, DataManager.Instance.lastGiftOpened);
     }
 
     [Theory]
