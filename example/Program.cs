@@ -156,7 +156,7 @@ static class Program
             player.transform.position += new Vector3(1, 0, 0);
             Host.Frame(Frame);
         }
-        Console.WriteLine("Items counted: " + data.itemsCollectedRun + " in this run, " + data.statsSingleplayer.itemsCollected + " in all");
+        Console.WriteLine("Items counted: " + data.itemsCollectedRun + " in this run, " + data.statsSingleplayer.itemsCollected + " in all; balance " + Singleton<CoinManager>.Instance.CurrentBalance);
         Console.WriteLine("Hazards on: snow " + snow.active + " (overlay alpha " + snow.group.alpha.ToString("0.00") + "), faster " + faster.active + " (time scale " + Time.timeScale.ToString("0.00") + ")");
 
         Host.Run(6, Frame);

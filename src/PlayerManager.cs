@@ -20,11 +20,13 @@ public class PlayerManager : MonoBehaviour
     protected virtual void OnEnable()
     {
         EventManager.instance.AddListener<GameStartEvent>(OnGameStarted);
+        EventManager.instance.AddListener<CollectedItemEvent>(OnItemCollected);
     }
 
     protected virtual void OnDisable()
     {
         EventManager.instance.RemoveListener<GameStartEvent>(OnGameStarted);
+        EventManager.instance.RemoveListener<CollectedItemEvent>(OnItemCollected);
     }
 
     protected virtual void OnGameStarted(GameStartEvent e)
@@ -32,6 +34,16 @@ public class PlayerManager : MonoBehaviour
         distanceTraveled = 0;
         crashes = 0;
         running = true;
+        Singleton<DataManager>.Instance.itemsCollectedRun = 0;
+    }
+
+    /// <summary>
+    /// Each coin the active player takes pays 1 coin.
+    /// </summary>
+    void OnItemCollected(CollectedItemEvent e)
+    {
+        if (e.collectedItem == ItemType.Coin)
+            Singleton<CoinManager>.Instance.AddAmount(1);
     }
 
     void Update()

@@ -107,6 +107,8 @@ public class PlayTests : SceneTest
 		Assert.Equal((GameDomain.Singleplayer, "0"), (Config.mode, Scenes.requested));
 		DataManager.Statistics s = DataManager.Instance.statsSingleplayer;
 		Assert.Equal(new[] { 1, 11, 11, 2 }, new[] { s.gamesPlayed, s.bestScore, s.averageScore, s.clonesCrashed });
+		ui.StartGame();
+		Assert.Equal(0, DataManager.Instance.itemsCollectedRun); // a new run counts its own items
 	}
 
 	[Theory]
@@ -201,6 +203,7 @@ public class PlayTests : SceneTest
 	{
 		EventManager.instance.AddListener<CollectedItemEvent>(OnGot);
 		Zone<ItemMagnet>(m => m.attracts = ItemType.Coin);
+		Host.Create<CoinManager>("Coins", c => c.display = Host.Create<Text>("Balance"));
 		NewPlayer("Ghost", 0, 0, 10).active = false;
 		NewPlayer("Swan", 3, 0, 10);
 		Collectible coin = Spawn(Item(ItemType.Coin), 20);
@@ -211,6 +214,7 @@ public class PlayTests : SceneTest
 		Host.Run(3);
 		EventManager.instance.RemoveListener<CollectedItemEvent>(OnGot);
 		Assert.Equal(ItemType.Coin, got.Single().collectedItem);
+		Assert.Equal(1, DataManager.Instance.balance); // a coin pays 1
 	}
 
 	[Fact]
