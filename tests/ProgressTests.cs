@@ -51,6 +51,10 @@ public class ProgressTests : SceneTest
         Assert.True(pool == null);
         Assert.Equal(new[] { "MainScene" }, SceneQueue.toBeLoaded);
         Assert.Equal("Splash", SceneManager.requested);
+        Host.Create<SplashLoader>("Splash");
+        Host.Frame(0.1f);
+        Assert.Equal("MainScene", SceneManager.requested);
+        Assert.Empty(SceneQueue.toBeLoaded);
         Assert.Same(Swan, Main().currentCharacter);
     }
 
