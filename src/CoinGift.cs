@@ -59,13 +59,14 @@ public class CoinGift : MonoBehaviour
 
 		available = remaining < 0;
 
+		// A refresh stops the countdown of an earlier call, so only one counts down.
+		StopAllCoroutines ();
 		if (available) {
 			button.interactable = true;
 			text.text = LocalizationManager.instance.GetWord ("freecoins");
 			GetComponent<Animator> ().SetTrigger ("Blink");
 		} else {
 			button.interactable = false;
-			// Each call that finds no gift starts one more countdown coroutine.
 			StartCoroutine (UpdateLabel ());
 		}
 

@@ -110,19 +110,19 @@ public class RPGManager : Singleton<RPGManager> {
 		// the other two fields, in an order that differs per case.
 		switch(ability.upgrading) {
 		case AbilityUpgrading.Duration:
-			ability.duration = level[characterLevel];
+			ability.duration = level[characterLevel - 1];
 			ability.triggerAmount = staticValue1;
 			ability.effect = staticValue2;
 			break;
 		case AbilityUpgrading.TriggerNumber:
 			ability.duration = staticValue1;
-			ability.triggerAmount = level[characterLevel];
+			ability.triggerAmount = level[characterLevel - 1];
 			ability.effect = staticValue2;
 			break;
 		case AbilityUpgrading.Effect:
 			ability.duration = staticValue2;
 			ability.triggerAmount = staticValue1;
-			ability.effect = level[characterLevel];
+			ability.effect = level[characterLevel - 1];
 			break;
 		// For an unknown upgrading kind, duration, triggerAmount and effect keep their default
 		// values.

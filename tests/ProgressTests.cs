@@ -182,9 +182,9 @@ public class ProgressTests : SceneTest
     }
 
     [Theory]
-    [InlineData(0, 2, AbilityCategory.Magnet, AbilityUpgrading.TriggerNumber, 5, 16, 1)]
-    [InlineData(1, 0, AbilityCategory.ItemChanger, AbilityUpgrading.Duration, 3, 10, 1)]
-    [InlineData(2, 4, AbilityCategory.CoinChanger, AbilityUpgrading.Effect, 5, 10, 4)]
+    [InlineData(0, 2, AbilityCategory.Magnet, AbilityUpgrading.TriggerNumber, 5, 18, 1)]
+    [InlineData(1, 1, AbilityCategory.ItemChanger, AbilityUpgrading.Duration, 3, 10, 1)]
+    [InlineData(2, 5, AbilityCategory.CoinChanger, AbilityUpgrading.Effect, 5, 10, 4)]
     public void AbilitiesGrowByTheirKindAndTeachWhileTheTutorialIsDue(int id, int level, AbilityCategory cat,
         AbilityUpgrading up, float duration, float trigger, float effect)
     {

@@ -57,6 +57,7 @@ public class RewardTests : SceneTest
     {
         Bank(0, 4, Ago(3 * 3600 - 4030));
         Assert.False(gift.IsAvailable());
+        Assert.False(gift.IsAvailable());
         Assert.False(gift.button.interactable);
         Assert.StartsWith("Next gift in 1 h 7 min", gift.text.text);
         Host.Run(4000, 1);
