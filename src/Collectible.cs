@@ -104,6 +104,7 @@ public class Collectible : PoolableObject {
 					Collectible coinPrefab = CollectibleList.Instance.typePrefab[ItemType.Coin];
 					Collectible coin = coinPrefab.GetPooledInstance<Collectible>();
 					coin.transform.position = transform.position;
+					moveTowards = null;
 					ReturnToPool();
 				}
 			}

@@ -55,7 +55,7 @@ public class Darkness : MyDebuff {
 		// darkAlpha.
 		while (startTime > 0) {
 			startTime -= Time.unscaledDeltaTime;
-			group.alpha = (1 - startTime / time) * darkAlpha;
+			group.alpha = Mathf.Clamp01(1 - startTime / time) * darkAlpha;
 			yield return null;
 		}
 	}
@@ -64,7 +64,7 @@ public class Darkness : MyDebuff {
 		float startTime = time;
 		while (startTime > 0) {
 			startTime -= Time.unscaledDeltaTime;
-			group.alpha = (startTime / time) * darkAlpha;
+			group.alpha = Mathf.Clamp01(startTime / time) * darkAlpha;
 			yield return null;
 		}
 	}

@@ -67,7 +67,7 @@ public class MultiplayerRegisterPlayers : MonoBehaviour
                 ready[pindex] = true;
                 playerFields[pindex].Ready(true);
             }
-            else
+            else if (assigned.Contains(false))
             {
                 // Takes the lowest free slot, so a slot freed by a leaving player goes to the next
                 // joiner.

@@ -120,6 +120,7 @@ public class PadController : Singleton<PadController>
         if (manufacturer != null) DeviceInfo += manufacturer + " ";
         string brand = someClass.GetStatic<string>("BRAND");
         if (brand != null) DeviceInfo += brand + " ";
+        someClass.Dispose();
 
         // Upper-casing makes the "PHILIPS" test ignore the case of the build strings.
         DeviceInfo = DeviceInfo.ToUpperInvariant();

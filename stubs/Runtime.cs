@@ -152,6 +152,7 @@ namespace UnityEngine
         public AndroidJavaObject(string className, params object[] args) { this.className = className; }
         public T GetStatic<T>(string fieldName) { return statics.TryGetValue(className + "." + fieldName, out object v) ? (T)v : default(T); }
         public void SetStatic<T>(string fieldName, T value) { statics[className + "." + fieldName] = value; }
+        public void Dispose() { }
     }
 
     public class TextAsset : Object
