@@ -5,15 +5,15 @@ public class Fish : MyDebuff {
 	public ParticleSystem[] fish;
 
 	public override void ActivateDebuff() {
-		StartSnow();
-		StartCoroutine(DelayedMethod(StopSnow, 5));
+		StartFish();
+		StartCoroutine(DelayedMethod(StopFish, 5));
 	}
 
-	private void StopSnow() {
+	private void StopFish() {
 		active = false;
 	}
 
-	private void StartSnow() {
+	private void StartFish() {
 		active = true;
 		// Plays one randomly chosen system. Random.Range with integers leaves out fish.Length.
 		fish[Random.Range(0, fish.Length)].Play();

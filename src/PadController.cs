@@ -112,15 +112,15 @@ public class PadController : Singleton<PadController>
     public void Start()
     {
         // get device info
-        AndroidJavaObject someClass = new AndroidJavaObject("android.os.Build");
+        AndroidJavaObject build = new AndroidJavaObject("android.os.Build");
 
-        string model = someClass.GetStatic<string>("MODEL");
+        string model = build.GetStatic<string>("MODEL");
         if (model != null) DeviceInfo += model + " ";
-        string manufacturer = someClass.GetStatic<string>("MANUFACTURER");
+        string manufacturer = build.GetStatic<string>("MANUFACTURER");
         if (manufacturer != null) DeviceInfo += manufacturer + " ";
-        string brand = someClass.GetStatic<string>("BRAND");
+        string brand = build.GetStatic<string>("BRAND");
         if (brand != null) DeviceInfo += brand + " ";
-        someClass.Dispose();
+        build.Dispose();
 
         // Upper-casing makes the "PHILIPS" test ignore the case of the build strings.
         DeviceInfo = DeviceInfo.ToUpperInvariant();
@@ -197,7 +197,7 @@ public class PadController : Singleton<PadController>
             }
             else if (mConnectedPadNames[i].Contains(mPADS[ControllerDescription.XBOXGeneric]))
             {
-                // android pzd
+                // android pad
                 XBOXGenericMapping.ReadInput(i, out mPadData[i]);
             }
             else if (mConnectedPadNames[i].Contains(mPADS[ControllerDescription.LogitechRumblePad]))
@@ -302,7 +302,7 @@ public class PadController : Singleton<PadController>
             }
             else if (mConnectedPadNames[i].Contains(mPADS[ControllerDescription.XBOXGeneric]))
             {
-                // android pzd
+                // android pad
                 XBOXGenericMapping.ReadInput(i, out mPadData[i]);
             }
             else if (mConnectedPadNames[i].Contains(mPADS[ControllerDescription.LogitechRumblePad]))

@@ -37,9 +37,9 @@ public static class PhilipsRemoteMapping
     packet.left = (hat < 0) ? true : false;
     packet.right = (hat > 0) ? true : false;
 
-    var vather = Input.GetAxis(axis_6[id]);
-    packet.up = (vather < 0) ? true : false;
-    packet.down = (vather > 0) ? true : false;
+    var verticalHat = Input.GetAxis(axis_6[id]);
+    packet.up = (verticalHat < 0) ? true : false;
+    packet.down = (verticalHat > 0) ? true : false;
 
     packet.leftTrigger = 0;
     packet.rightTrigger = 0;

@@ -50,9 +50,9 @@ public static class RumblePadMapping
     packet.left = (hat < 0) ? true : false;
     packet.right = (hat > 0) ? true : false;
 
-    var vather = Input.GetAxis(axis_6[id]);
-    packet.up = (vather > 0) ? true : false;
-    packet.down = (vather < 0) ? true : false;
+    var verticalHat = Input.GetAxis(axis_6[id]);
+    packet.up = (verticalHat > 0) ? true : false;
+    packet.down = (verticalHat < 0) ? true : false;
 
     packet.leftTrigger = (Input.GetButton(button6[id])) ? 1 : 0;
     packet.rightTrigger = (Input.GetButton(button7[id])) ? 1 : 0;

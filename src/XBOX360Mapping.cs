@@ -52,10 +52,10 @@ public static class XBOX360Mapping
     packet.left = (hat < 0) ? true : false;
     packet.right = (hat > 0) ? true : false;
 
-    var vather = Input.GetAxis(axis_7[id]);
+    var verticalHat = Input.GetAxis(axis_7[id]);
     // A positive value on axis 7 means up here, the opposite sign from the generic mapping.
-    packet.up = (vather > 0) ? true : false;
-    packet.down = (vather < 0) ? true : false;
+    packet.up = (verticalHat > 0) ? true : false;
+    packet.down = (verticalHat < 0) ? true : false;
 
     packet.leftTrigger = Input.GetAxis(axis_9[id]);
     packet.rightTrigger = Input.GetAxis(axis_10[id]);

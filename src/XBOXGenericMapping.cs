@@ -52,10 +52,10 @@ public static class XBOXGenericMapping
     packet.left = (hat < -0.8f) ? true : false;
     packet.right = (hat > 0.8f) ? true : false;
 
-    var vather = Input.GetAxis(axis_Y[id]);
+    var verticalHat = Input.GetAxis(axis_Y[id]);
     // A negative Y value means up on this pad, reversed from the console mapping.
-    packet.up = (vather < -0.8f) ? true : false;
-    packet.down = (vather > 0.8f) ? true : false;
+    packet.up = (verticalHat < -0.8f) ? true : false;
+    packet.down = (verticalHat > 0.8f) ? true : false;
 
     packet.leftTrigger = Input.GetAxis(axis_7[id]);
     packet.rightTrigger = Input.GetAxis(axis_8[id]);
