@@ -45,8 +45,6 @@ public class CoinGift : MonoBehaviour
 			break;
 		}
 
-		lastOpened = Singleton<DataManager>.Instance.lastGiftOpened;
-
 		// If this is the first time the user logs into the game, set the claim date to the previous day.
 		lastOpened = Singleton<DataManager>.Instance.lastGiftOpened == 0 ? UnbiasedTime.Instance.UtcNow ().AddDays (-1).Ticks : Singleton<DataManager>.Instance.lastGiftOpened;
 

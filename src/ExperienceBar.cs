@@ -31,7 +31,7 @@ public class ExperienceBar : MonoBehaviour
 		if (level < 5) {
 			// This is the fraction of the current level's requirement: 30 exp of 120 needed gives
 			// 0.25.
-			slider.value = (float)exp / (float)Singleton<RPGManager>.Instance.expNeeded [level];
+			slider.value = (float)exp / Singleton<RPGManager>.Instance.expNeeded [level];
 			amount.text = exp + "/" + Singleton<RPGManager>.Instance.expNeeded [level];
 		} else {
 			slider.value = 1;
@@ -83,12 +83,12 @@ public class ExperienceBar : MonoBehaviour
 
 				expNeeded = Singleton<RPGManager>.Instance.expNeeded [level];
 			}
-			slider.value = (float)exp / (float)expNeeded;
+			slider.value = (float)exp / expNeeded;
 			amount.text = exp + "/" + expNeeded;
 			yield return new WaitForRealSeconds (0.05f);
 		}
 		if (level < 5) {
-			slider.value = (float)exp / (float)expNeeded;
+			slider.value = (float)exp / expNeeded;
 			amount.text = exp + "/" + expNeeded;
 		} else {
 			slider.value = 1;

@@ -18,7 +18,7 @@ public class GiftClick : MonoBehaviour
                 // Only touches that begin this frame count, so a held finger opens once.
                 if (touch.phase == TouchPhase.Began)
                 {
-                    Vector3 point = new Vector3(touch.position.x, touch.position.y, 0); ;
+                    Vector3 point = new Vector3(touch.position.x, touch.position.y, 0);
                     Ray ray = Camera.main.ScreenPointToRay(point);
                     RaycastHit hit;
                     if (Physics.Raycast(ray, out hit))
