@@ -23,9 +23,9 @@ public class CoinPrizeManager : MonoBehaviour
         gameObject.SetActive(true);
         setReminder = true;
         label.text = amount.ToString();
-        // The lottery button is offered only with a balance of at least 100; otherwise focus goes
+        // The lottery button is offered only when a spin is affordable; otherwise focus goes
         // to the object named "Close".
-        if (Singleton<CoinManager>.Instance.CurrentBalance >= 100)
+        if (Singleton<CoinManager>.Instance.CurrentBalance >= Config.CharacterSpinPrice)
         {
             buttonLottery.gameObject.SetActive(true);
             EventSystem.current.SetSelectedGameObject(buttonLottery.gameObject);
